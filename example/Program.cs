@@ -28,18 +28,16 @@ public static class Game
     // [frames] Axis=value, button or key ...
     public static string Play(string line)
     {
-        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        int.TryParse(words.FirstOrDefault(), out var frames);
+        var words = line.Split();
+        int.TryParse(words[0], out var frames);
         Input.axes.Clear();
         foreach (var word in words.Skip(frames > 0 ? 1 : 0))
-        {
             if (word.Split('=') is [var axis, var value])
                 Input.axes[axis.Replace('_', ' ')] = float.Parse(value);
             else if (buttons.TryGetValue(word, out var click))
                 click();
             else
                 Input.pressed.Add(word);
-        }
         for (int i = 0; i < frames || i == 0; i++)
             SceneManager.Frame();
         var s = $"{SceneManager.GetActiveScene().name}, cursor {Cursor.lockState}, time {Time.time:F2}";

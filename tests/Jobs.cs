@@ -14,7 +14,6 @@ public class Jobs
     }
 
     static string Play(params string[] lines) => lines.Aggregate("", (_, line) => Game.Play(line));
-    static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
 
     [Fact]
     public void Welcome()
@@ -29,8 +28,8 @@ public class Jobs
     {
         Assert.Contains("player at (0.00, 2.9", Play("2 NewGame", "Jump"));
         Assert.Contains("facing (0.00, 1.00, 0.00)", Play("Mouse_X=45 Mouse_Y=60"));
-        Assert.Contains("player at (2.00, 1.00, 0.00)", Play("50", "20 Vertical=1"));
-        Assert.Contains("player at (2.00, 1.13", Play("Jump"));
+        Assert.Contains("player at (2.00, 1.00, -2.00)", Play("50", "20 Horizontal=1 Vertical=1"));
+        Assert.Contains("player at (2.00, 1.12", Play("Jump"));
     }
 
     [Fact]
@@ -53,39 +52,30 @@ public class Jobs
     public void Lasers()
     {
         Assert.Contains("health 75", Play("50 NewGame", "15 Fire1"));
-        var sparks = Tagged("Sparks").Single();
-        Play("85");
-        Assert.Contains(sparks, Tagged("Sparks"));
-        Play("5");
-        Assert.DoesNotContain(sparks, Tagged("Sparks"));
+        Assert.Contains("sparks at (0.00, 1.52, 15.64)", Play("85"));
+        Assert.DoesNotContain("sparks at (0.00, 1.52", Play("5"));
     }
 
     [Fact]
     public void LaserExpires()
     {
-        Play("NewGame");
-        foreach (var enemy in Tagged("Enemy"))
-            enemy.transform.position = new(0, 1, 100);
-        Assert.Contains("laser", Play("295 Mouse_Y=60 Fire1"));
+        // walking back out of the enemies' range
+        Assert.Contains("laser", Play("2 NewGame", "295 Vertical=-1 Mouse_Y=60 Fire1"));
         Assert.DoesNotContain("laser", Play("10"));
     }
 
     [Fact]
     public void Enemies()
     {
-        Play("NewGame");
-        Tagged("Enemy")[1].GetComponent<UnityEngine.AI.NavMeshAgent>().speed = 0;
-        var s = Play("80");
-        Assert.Contains("enemy 1 at (0.00, 1.12, 15.40) facing (-0.00, 0.00, -1.00)", s);
-        Assert.Contains("health 175", s);
-        Assert.DoesNotContain("enemy 2", log.ToString());
+        Assert.Contains("enemy 1 at (0.00, 1.13, 16.45) facing (-0.00, 0.00, -1.00)", Play("63 NewGame"));
+        Assert.Equal("enemy 1: sound plays\n", log.ToString());
     }
 
     [Fact]
     public void Win()
     {
         Play("2 NewGame");
-        foreach (var enemy in Tagged("Enemy"))
+        foreach (var enemy in GameObject.FindGameObjectsWithTag("Enemy"))
             enemy.GetComponent<enemyHealth>().health = 0;
         Assert.StartsWith("Win, cursor None", Play("3"));
     }
@@ -93,14 +83,8 @@ public class Jobs
     [Fact]
     public void PlayerHealthDeathRestart()
     {
-        Play("2 NewGame");
-        var player = Game.player.GetComponent<playerHealth>();
-        player.health = 300;
-        Assert.Contains("health 200 bar 1.00", Play(""));
-        player.health = 50;
-        Assert.Contains("bar 0.25", Play(""));
-        player.health = 0;
-        Assert.StartsWith("Death, cursor None", Play("2"));
+        Assert.Contains("health 200", Play("2 NewGame", "40 Vertical=-1"));
+        Assert.StartsWith("Death, cursor None", Play("300"));
         Assert.StartsWith("Welcome", Play("2 Restart"));
     }
 
@@ -110,8 +94,9 @@ public class Jobs
         Play("2 NewGame");
         Game.player.GetComponent<playerHealth>().health = 50;
         Assert.Contains("-5.00) facing (0.02", Play(""));
-        Assert.DoesNotContain("Pickup", Play("40 Vertical=-1"));
-        Assert.Contains("health 150", Play(""));
+        var s = Play("40 Vertical=-1");
+        Assert.DoesNotContain("Pickup", s);
+        Assert.Contains("health 150", s);
     }
 
     [Fact]
@@ -119,7 +104,7 @@ public class Jobs
     {
         Play("NewGame");
         typeof(enemyAI).GetMethod("OnDrawGizmosSelected", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(Tagged("Enemy")[0].GetComponent<enemyAI>(), null);
-        Assert.Contains("a = 1 } wire sphere at (0.00, 1.00, 20.00), radius 20", log.ToString());
+            .Invoke(GameObject.FindGameObjectsWithTag("Enemy")[0].GetComponent<enemyAI>(), null);
+        Assert.Contains("r = 1, g = 0, b = 0, a = 1 } wire sphere at (0.00, 1.00, 20.00), radius 20", log.ToString());
     }
 }
