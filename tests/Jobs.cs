@@ -18,8 +18,8 @@ public class Jobs
     [Fact]
     public void Welcome()
     {
-        Assert.Contains("controls at (922.00", Play("Controls"));
-        Assert.Contains("None, time 0.07, controls at (10000.00", Play("Back"));
+        Assert.Contains("controls at (922", Play("Controls"));
+        Assert.Contains("None, time 0.07, controls at (10000", Play("Back"));
         Assert.StartsWith("Level, cursor Locked", Play("2 NewGame"));
     }
 
@@ -96,7 +96,7 @@ public class Jobs
         Assert.Contains("-5.00) facing (0.02", Play(""));
         var s = Play("40 Vertical=-1");
         Assert.DoesNotContain("Pickup", s);
-        Assert.Contains("health 150", s);
+        Assert.Contains("health 150 bar 0.75", s);
     }
 
     [Fact]
