@@ -2,109 +2,100 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// one class, as the engine's state is static
 public class Jobs
 {
     readonly StringWriter log = new();
 
-    public Jobs()
+    // types input in, returns the lines printed
+    string[] Run(string input)
     {
         Console.SetOut(log);
-        Game.Start();
+        Console.SetIn(new StringReader(input));
+        Assembly.Load("Example").EntryPoint.Invoke(null, [new string[0]]);
+        return log.ToString().Trim().Split('\n');
     }
 
-    static string Play(params string[] lines) => lines.Aggregate("", (_, line) => Game.Play(line));
-
     [Fact]
-    public void Welcome()
+    public void WelcomeHealthDeathRestart()
     {
-        Assert.Contains("controls at (922", Play("Controls"));
-        Assert.Contains("None, time 0.07, controls at (10000", Play("Back"));
-        Assert.StartsWith("Level, cursor Locked", Play("2 NewGame"));
+        var lines = Run("Controls\nBack\n2 NewGame\n40 Vertical=-1\n300\n2 Restart");
+        Assert.Contains("controls at (922", lines[1]);
+        Assert.Contains("None, time 0.07, controls at (10000", lines[2]);
+        Assert.StartsWith("Level, cursor Locked", lines[3]);
+        // pickup at full health
+        Assert.Contains("health 200", lines[4]);
+        Assert.StartsWith("Death, cursor None", lines[^2]);
+        Assert.StartsWith("Welcome", lines[^1]);
     }
 
     [Fact]
     public void WalkLookFallJump()
     {
-        Assert.Contains("player at (0.00, 2.9", Play("2 NewGame", "Jump"));
-        Assert.Contains("facing (0.00, 1.00, 0.00)", Play("Mouse_X=45 Mouse_Y=60"));
-        Assert.Contains("player at (2.00, 1.00, -2.00)", Play("50", "20 Horizontal=1 Vertical=1"));
-        Assert.Contains("player at (2.00, 1.12", Play("Jump"));
+        var lines = Run("2 NewGame\nJump\nMouse_X=45 Mouse_Y=60\n50\n20 Horizontal=1 Vertical=1\nJump");
+        Assert.Contains("player at (0.00, 2.9", lines[2]);
+        Assert.Contains("facing (0.00, 1.00, 0.00)", lines[3]);
+        Assert.Contains("(2.00, 1.00, -2.00)", lines[^2]);
+        Assert.Contains("player at (2.00, 1.12", lines[^1]);
     }
 
     [Fact]
     public void Use()
     {
-        Play("50 NewGame", "e", "Mouse_X=45 e");
-        Assert.Equal("door: animation Use = True\ndoor: sound plays\nraycast found object\n", log.ToString());
-        Assert.Contains("secret wall", Play("95"));
-        Assert.DoesNotContain("secret wall", Play("2"));
+        var lines = Run("50 NewGame\ne\nMouse_X=45 e\n95\n2");
+        Assert.Equal(["door: animation Use = True", "door: sound plays", "raycast found object"], lines[3..6]);
+        Assert.Contains("secret wall", lines[^2]);
+        Assert.DoesNotContain("secret wall", lines[^1]);
     }
 
     [Fact]
     public void Shoot()
     {
-        Assert.Contains("laser at (0.00, 1.60, 1.67)", Play("50 NewGame", "Fire1", "Fire1"));
-        Assert.Equal("player: sound plays\nEnemy Hit!\n", log.ToString());
-    }
-
-    [Fact]
-    public void Lasers()
-    {
-        Assert.Contains("health 75", Play("50 NewGame", "15 Fire1"));
-        Assert.Contains("sparks at (0.00, 1.52, 15.64)", Play("85"));
-        Assert.DoesNotContain("sparks at (0.00, 1.52", Play("5"));
+        var lines = Run("50 NewGame\nFire1\nFire1");
+        Assert.Equal(["player: sound plays", "Enemy Hit!"], lines[2..^2]);
+        Assert.Contains("(0.00, 1.60, 1.67)", lines[^1]);
     }
 
     [Fact]
     public void LaserExpires()
     {
-        // walking back out of the enemies' range
-        Assert.Contains("laser", Play("2 NewGame", "295 Vertical=-1 Mouse_Y=60 Fire1"));
-        Assert.DoesNotContain("laser", Play("10"));
+        // out of the enemies' range
+        var lines = Run("2 NewGame\n295 Vertical=-1 Mouse_Y=60 Fire1\n10");
+        Assert.Contains("laser", lines[^2]);
+        Assert.DoesNotContain("laser", lines[^1]);
     }
 
     [Fact]
     public void Enemies()
     {
-        Assert.Contains("enemy 1 at (0.00, 1.13, 16.45) facing (-0.00, 0.00, -1.00)", Play("63 NewGame"));
-        Assert.Equal("enemy 1: sound plays\n", log.ToString());
+        var lines = Run("63 NewGame");
+        Assert.Equal("enemy 1: sound plays", lines[1]);
+        Assert.Contains("(0.00, 1.13, 16.45) facing (-0.00, 0.00, -1.00)", lines[2]);
     }
 
     [Fact]
-    public void Win()
+    public void LasersWin()
     {
-        Play("2 NewGame");
-        foreach (var enemy in GameObject.FindGameObjectsWithTag("Enemy"))
-            enemy.GetComponent<enemyHealth>().health = 0;
-        Assert.StartsWith("Win, cursor None", Play("3"));
-    }
-
-    [Fact]
-    public void PlayerHealthDeathRestart()
-    {
-        Assert.Contains("health 200", Play("2 NewGame", "40 Vertical=-1"));
-        Assert.StartsWith("Death, cursor None", Play("300"));
-        Assert.StartsWith("Welcome", Play("2 Restart"));
+        var lines = Run("50 NewGame\n16 Fire1\n16 Fire1\n16 Fire1\n16 Fire1\nMouse_X=10.15\n16 Fire1\n16 Fire1\n16 Fire1\n16 Fire1");
+        Assert.Contains("health 75, enemy 2", log.ToString());
+        // sparks last 1.5 s
+        Assert.Contains("time 2.48", lines.Last(line => line.Contains("sparks at (0.00, 1.52, 15.64)")));
+        Assert.StartsWith("Win, cursor None", lines[^1]);
     }
 
     [Fact]
     public void Pickup()
     {
-        Play("2 NewGame");
-        Game.player.GetComponent<playerHealth>().health = 50;
-        Assert.Contains("-5.00) facing (0.02", Play(""));
-        var s = Play("40 Vertical=-1");
-        Assert.DoesNotContain("Pickup", s);
-        Assert.Contains("health 150 bar 0.75", s);
+        var lines = Run("50 NewGame\n160\n40 Vertical=-1");
+        Assert.Contains("-5.00) facing (0.97, 0.00, -0.25)", log.ToString());
+        Assert.Contains("health 175 bar 0.88", lines[^1]);
     }
 
     [Fact]
     public void Gizmo()
     {
-        Play("NewGame");
+        Run("NewGame");
         typeof(enemyAI).GetMethod("OnDrawGizmosSelected", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(GameObject.FindGameObjectsWithTag("Enemy")[0].GetComponent<enemyAI>(), null);
+            .Invoke(GameObject.FindGameObjectsWithTag("Enemy")[0].GetComponent<enemyAI>(), []);
         Assert.Contains("r = 1, g = 0, b = 0, a = 1 } wire sphere at (0.00, 1.00, 20.00), radius 20", log.ToString());
     }
 }
