@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class Jobs
+public class GameTests
 {
     readonly StringWriter log = new();
 
